@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour {
 	int show_reklama = 0;
 	
 	
-	void start()
+	void Start()
 	{		
 		AdvertisementHandler.EnableAds();	
 	}

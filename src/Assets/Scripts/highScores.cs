@@ -5,8 +5,8 @@ public class highScores : MonoBehaviour {
 	
 	float bScore;
 	
-	private string PRIVATEURL="http://dreamlo.com/lb/YOUR_PRIVATE_CODE";
-	private string PUBLICURL="http://dreamlo.com/lb/YOUR_PUBLIC_CODE";
+	public string PRIVATEURL="http://dreamlo.com/lb/YOUR_PRIVATE_CODE";
+	public string PUBLICURL="http://dreamlo.com/lb/YOUR_PUBLIC_CODE";
 	
 	public GUISkin skin1,skin2;
 	public GUIText currentScore;
@@ -64,7 +64,7 @@ public class highScores : MonoBehaviour {
 	void OnGUI(){
 		
 		if (Input.GetKey (KeyCode.Escape)) {		
-			Application.LoadLevel("Falldown");
+			Application.LoadLevel("FallDown");
 		}
 
 		GUI.skin=skin1;
