@@ -58,7 +58,7 @@ public static class Host {
 			Engine.Frame ();
 			break;
 		default:
-			Console.WriteLine ("commands: wait N, press KEY, hold KEY, release KEY, tilt X Y, point NAME, click NAME, type TEXT");
+			Console.WriteLine ("unknown command");
 			break;
 		}
 	}
@@ -98,16 +98,22 @@ public static class Host {
 			+ "\nads " + (AdvertisementHandler.adsEnabled ? "on" : "off") + (Time.timeScale == 0 ? ", paused" : ", running");
 		GameObject ball = GameObject.Find ("Player");
 		if (!ball) return screen;
-		PlatformController below = null;
-		foreach (PlatformController p in Engine.All<PlatformController> ()) {
-			float y = p.transform.position.y;
-			if (y < ball.transform.position.y && (!below || y > below.transform.position.y)) below = p;
-		}
+		PlatformController below = Below (ball.transform.position.y);
 		List<string> missing = new List<string> ();
 		for (int i = 0; below && i < below.cubes.Length; i++) {
 			if (!below.cubes [i]) missing.Add ("Cube" + (i + 1));
 		}
 		return screen + "\nlives " + (LifeManager.instance.lifeCount + 1)
 			+ "\nball " + ball.transform.position + ", missing below: " + string.Join (" ", missing);
+	}
+
+	// the nearest platform under the height y
+	public static PlatformController Below (float y) {
+		PlatformController below = null;
+		foreach (PlatformController p in Engine.All<PlatformController> ()) {
+			float py = p.transform.position.y;
+			if (py < y && (!below || py > below.transform.position.y)) below = p;
+		}
+		return below;
 	}
 }

@@ -32,8 +32,7 @@ public class HighscoresTests {
 		new WWW (Serve () + "/lb/private/add-pipe/ann/5");
 		OpenRecords (12);
 		Assert.Equal (1, Application.loadedLevel);
-		Assert.Contains ("texts: BACK | ann | 5 | " + SystemInfo.deviceName + " | Submit Score   12", Host.Show ());
-		Assert.Contains ("ads off", Host.Show ());
+		Assert.Contains ("texts: BACK | ann | 5 | " + SystemInfo.deviceName + " | Submit Score   12\nads off", Host.Show ());
 	}
 
 	[Fact]

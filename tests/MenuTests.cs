@@ -65,12 +65,10 @@ public class MenuTests {
 
 	[Fact]
 	public void QuitEndsTheProgram () {
-		StringWriter output = new StringWriter ();
-		Console.SetIn (new StringReader ("click Quit\nwait 5\n"));
-		Console.SetOut (output);
+		Console.SetIn (new StringReader ("click Quit\nclick Play\n"));
 		Game.Start ();
 		Host.Main (new string [0]);
 		Assert.True (Engine.quit);
-		Assert.Equal (2, output.ToString ().Split ("level FallDown").Length - 1);
+		Assert.NotNull (GameObject.Find ("Buttons"));
 	}
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -29,7 +30,7 @@ namespace UnityEngine {
 		public static List<T> All<T> () where T : Component {
 			List<T> all = new List<T> ();
 			foreach (GameObject o in objects) {
-				if (o.active) all.AddRange (o.components.FindAll (c => c is T).ConvertAll (c => (T)c));
+				if (o.active) all.AddRange (o.components.OfType<T> ());
 			}
 			return all;
 		}
@@ -109,11 +110,6 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void Awake (GameObject go) {
-			SendAll (go, "Awake");
-			foreach (Transform child in go.transform.children.ToArray ()) Awake (child.gameObject);
-		}
-
 		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator e) {
 			Routine r = new Routine { owner = owner, e = e };
 			if (Step (r)) routines.Add (r);
@@ -128,8 +124,10 @@ namespace UnityEngine {
 			return true;
 		}
 
-		// copies an object with its children and components; references into the original point at the copy
+		// copies an object with its children and components, references into the original pointed at the
+		// copy, and wakes it
 		internal static GameObject Clone (GameObject original, Vector3 position) {
+			int first = objects.Count;
 			Dictionary<object, object> map = new Dictionary<object, object> ();
 			GameObject go = Copy (original, map);
 			go.transform.position = position;
@@ -146,6 +144,7 @@ namespace UnityEngine {
 					}
 				}
 			}
+			foreach (GameObject o in objects.GetRange (first, objects.Count - first)) SendAll (o, "Awake");
 			return go;
 		}
 

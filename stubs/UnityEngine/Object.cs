@@ -17,9 +17,7 @@ namespace UnityEngine {
 		}
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			GameObject go = Engine.Clone ((GameObject)original, position);
-			Engine.Awake (go);
-			return go;
+			return Engine.Clone ((GameObject)original, position);
 		}
 
 		public static void Destroy (Object o) {
