@@ -49,10 +49,8 @@ public static class Levels {
 		return Make (name, x, y, 0, parent).AddComponent<T> ();
 	}
 
-	static Animation Clip (GameObject go, string name, float length) {
-		Animation a = go.AddComponent<Animation> ();
-		a.clip = new AnimationClip { name = name, length = length };
-		return a;
+	static void Clip (GameObject go, string name, float length) {
+		go.AddComponent<Animation> ().clip = new AnimationClip { name = name, length = length };
 	}
 
 	// a 5x5 grid of 2x1x2 cubes, each solid with a trigger above it, and a trigger over the whole top
