@@ -60,10 +60,11 @@ namespace UnityEngine {
 	public class CharacterController : Collider {
 		// axis by axis, stopping where the box would enter a solid one
 		public void Move (Vector3 motion) {
+			List<Collider> colliders = Engine.All<Collider> ();
 			for (int i = 0; i < 3; i++) {
 				Box from = bounds;
 				float d = motion [i];
-				foreach (Collider c in Engine.All<Collider> ()) {
+				foreach (Collider c in colliders) {
 					Box b = c.bounds, to = from;
 					to.min [i] += d;
 					to.max [i] += d;
