@@ -142,7 +142,7 @@ public static class Levels {
 
 		LifeManager lm = Add<LifeManager> ("LifeManager", 1000, -8);
 		lm.lifeCount = 2;
-		lm.lifeIndicators = new Animation [3];
+		lm.lifeIndicators = new Animation [3]; // filled in Awake from Life1..Life3
 		for (int i = 1; i <= 3; i++) {
 			Clip (Make ("Life" + i, 1000 + i, -8, 0, lm.transform), "animLifeOff", 1);
 		}
