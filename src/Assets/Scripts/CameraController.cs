@@ -25,7 +25,7 @@ public class CameraController : MonoBehaviour {
 
 	void LateUpdate () {
 		UpdateCameraPosition();
-		SetCameraPoisiton();
+		SetCameraPosition();
 	}
 
 	void UpdateCameraPosition () {
@@ -41,7 +41,7 @@ public class CameraController : MonoBehaviour {
 		}
 	}
 
-	public void SetCameraPoisiton () {
+	public void SetCameraPosition () {
 		if (isPlayerRespawn) {
 			game_Speed=1;
 
