@@ -90,8 +90,8 @@ public class highScores : MonoBehaviour {
 		foreach(string l in lines){
 			string[] sub=l.Split(new char[]{'|'},System.StringSplitOptions.RemoveEmptyEntries);
 
-			GUI.Label(new Rect(10+namesSpace,30*i,Screen.width/2,30),string.Empty+sub[0]);
-			GUI.Label(new Rect(Screen.width/scoreSpace+150,30*i,Screen.width/2,30),string.Empty+sub[1]);					
+			GUI.Label(new Rect(10+namesSpace,30*i,Screen.width/2,30),sub[0]);
+			GUI.Label(new Rect(Screen.width/scoreSpace+150,30*i,Screen.width/2,30),sub[1]);					
 			
 			i++;
 		}
